@@ -3,7 +3,8 @@
  * singleton, but only on iPhone or Android players. Elsewhere they do nothing or return an empty
  * string. ShowInterstitialWithLoading, ShowAd and RemoveAd look up a method by name on the first
  * MonoBehaviour of GlobalManager.Instance.adsManager and invoke it by reflection, skipping only in
- * the editor. SetPosition, GetBannerSize and UnityIsReady have no effect.
+ * the editor. SetPosition and GetBannerSize go to the adapter on device too, GetBannerSize for the
+ * banner and (0, 0) elsewhere. UnityIsReady has no effect.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -82,11 +83,17 @@ public class AdsManagerScript
 
 	public void SetPosition(int adType, int positionType)
 	{
+		if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android) {
+			PelriLorAdsUnityAdapter.getInstance().setPosition(adType, positionType);
+		}
 	}
 
 	public Vector2 GetBannerSize()
 	{
-		// Always zero by zero; the adapter's getBannerSize is not called.
+		if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android) {
+			return PelriLorAdsUnityAdapter.getInstance().getBannerSize((int)AdType.AdTypeBannerAds);
+		}
+		// Zero by zero off device.
 		return new Vector2 (0, 0);
 	}
 

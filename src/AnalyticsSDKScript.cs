@@ -48,11 +48,11 @@ public class AnalyticsSDKScript
 		}
 	}
 
-	/// <summary>
-	/// Empty body; the adapter's sendScreen exists but nothing here calls it.
-	/// </summary>
 	public void SendScreenEvent(string screenName)
 	{
+		if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android) {
+			PelriLorAnalyticsAdapter.getInstance().sendScreen(screenName);
+		}
 	}
 	public void SetDebugMode(bool bIsDebug)
 	{

@@ -46,6 +46,7 @@ public class AndroidHelper
 	private static string _analyticsManagerPkgName = "com.common.android.analyticscenter.AnalyticsManager";
 	private static string _permissionMangerPkgName = "com.common.android.permission.PermissionHelper";
 	private static string _iapMangerPkgName = "com.common.android.iap.PelriLorIAPHelper";
+	private static string _moregamesManagerPkgName = "com.common.android.moregames.MoreGamesManager";
 	private static AndroidJavaObject _internalJavaObj;
 	private static AndroidJavaObject _adsManagerJavaObj;
 	private static AndroidJavaObject _analyticsManagerJavaObj;
@@ -87,8 +88,10 @@ public class AndroidHelper
 	}
 
 	public static AndroidJavaObject getMoregamesManagerAndroidObject() {
-		// Unlike the other getters, this one performs no lookup and returns whatever the static
-		// field holds.
+		if (_moregameManagerJavaObj == null) {
+			var jcInternalInstance = new AndroidJavaClass(_moregamesManagerPkgName);
+			_moregameManagerJavaObj = jcInternalInstance.GetStatic<AndroidJavaObject>("instance");
+		}
 		return _moregameManagerJavaObj;
 	}
 

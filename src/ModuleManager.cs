@@ -28,6 +28,9 @@ public class ModuleManager : MonoBehaviour
 
 	public void EnterModule (string moduleName, bool isShowAds = false)
 	{
-
+		if (isShowAds && !PluginManager.Instance.IsAdRemovedByIAP) {
+			PluginManager.Instance.adsPlugin.ShowInterstitialWithLoading ();
+		}
+		SceneManager.LoadScene (moduleName);
 	}
 }

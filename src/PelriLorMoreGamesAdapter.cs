@@ -1,8 +1,7 @@
 /*
  * Adapter for the native more-games manager. Every call goes through
- * AndroidHelper.getMoregamesManagerAndroidObject, which returns its static field without any
- * lookup, so these calls need that field to hold an object. Most methods return native strings
- * unchanged. getIconsPath also splits a comma-separated string into a list.
+ * AndroidHelper.getMoregamesManagerAndroidObject, which looks the manager up as the other getters
+ * do. Most methods return native strings unchanged. getIconsPath also splits a comma-separated string into a list.
  */
 using System;
 using System.Collections.Generic;

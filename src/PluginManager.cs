@@ -432,8 +432,8 @@ public class PluginManager : MonoBehaviour
     private void OnPurchaseSuccess (String message)
     {
         // Each purchase and restore callback parses the message as a JSON object and forwards only
-        // the ToString of its product_id field.
-        var product_id = JSON.Parse(message).AsObject["product_id"].ToString();
+        // the string value of its product_id field.
+        var product_id = JSON.Parse(message).AsObject["product_id"].Value;
 
         if (OnPurchaseSuccessEvent != null) {
             OnPurchaseSuccessEvent (product_id);
@@ -442,7 +442,7 @@ public class PluginManager : MonoBehaviour
 
     private void OnPurchaseFailed (String message)
     {
-        var product_id = JSON.Parse(message).AsObject["product_id"].ToString();
+        var product_id = JSON.Parse(message).AsObject["product_id"].Value;
 
         if (OnPurchaseFailedEvent != null) {
             OnPurchaseFailedEvent (product_id);
@@ -451,7 +451,7 @@ public class PluginManager : MonoBehaviour
 
     private void OnPurchaseCancelled (String message)
     {
-        var product_id = JSON.Parse(message).AsObject["product_id"].ToString();
+        var product_id = JSON.Parse(message).AsObject["product_id"].Value;
 
         if (OnPurchaseCancelledEvent != null) {
             OnPurchaseCancelledEvent (product_id);
@@ -460,7 +460,7 @@ public class PluginManager : MonoBehaviour
 
     private void OnRestoreFailed (String message)
     {
-        var product_id = JSON.Parse(message).AsObject["product_id"].ToString();
+        var product_id = JSON.Parse(message).AsObject["product_id"].Value;
 
         if (OnRestoreFailedEvent != null) {
             OnRestoreFailedEvent (product_id);
@@ -495,7 +495,7 @@ public class PluginManager : MonoBehaviour
     {
         // The alert is popped before parsing, so it shows whether or not anyone listens.
         internalSDk.popAlertDialog ("Restore successfully!");
-        var product_id = JSON.Parse(message).AsObject["product_id"].ToString();
+        var product_id = JSON.Parse(message).AsObject["product_id"].Value;
 
         if (OnRestoreSuccessEvent != null) {
             OnRestoreSuccessEvent (product_id);
@@ -504,7 +504,7 @@ public class PluginManager : MonoBehaviour
 
     private void OnRestoreCancelled (String message)
     {
-        var product_id = JSON.Parse(message).AsObject["product_id"].ToString();
+        var product_id = JSON.Parse(message).AsObject["product_id"].Value;
 
         if (OnRestoreCancelledEvent != null) {
             OnRestoreCancelledEvent (product_id);

@@ -28,7 +28,7 @@ public class StoreTests : Bridge
 	{
 		Plugin.iapPlugin.PurchaseById("noads", SkuType.Managed);
 		Assert.Contains("onPurchase_Native(noads, Managed): unpaid", Output);
-		Assert.Equal(new List<string> { "start", "failed \"noads\"", "end" }, events);
+		Assert.Equal(new List<string> { "start", "failed noads", "end" }, events);
 		Assert.True(Plugin.isIap);
 
 		RunFor(0.9f);
@@ -68,7 +68,7 @@ public class StoreTests : Bridge
 		Send("OnRestoreCancelled", "{\"product_id\": \"noads\"}");
 		Send("OnRestoreFailed", "{\"product_id\": \"noads\"}");
 		Send("OnRestoreQuerySuccess", "{\"product_ids\": [\"noads\", \"coins\"]}");
-		Assert.Equal(new List<string> { "bought \"noads\"", "cancelled \"coins\"", "restored \"noads\"", "restore cancelled \"noads\"", "restore failed \"noads\"", "query noads,coins" }, events);
+		Assert.Equal(new List<string> { "bought noads", "cancelled coins", "restored noads", "restore cancelled noads", "restore failed noads", "query noads,coins" }, events);
 		Assert.Contains("popAlertDialog(Restore successfully!)", Output);
 	}
 

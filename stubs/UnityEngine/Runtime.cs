@@ -161,7 +161,11 @@ namespace UnityEngine.SceneManagement
 
 		public static void LoadScene(string sceneName)
 		{
-			LoadScene(Array.IndexOf(scenesInBuild, sceneName));
+			int index = Array.IndexOf(scenesInBuild, sceneName);
+			if (index < 0)
+				Debug.LogError("Scene '" + sceneName + "' couldn't be loaded: it is not in the build's scene list.");
+			else
+				LoadScene(index);
 		}
 	}
 }

@@ -54,6 +54,9 @@ public class GlobalManager : MonoBehaviour
 
 	void OnEnable ()
 	{
+		if (m_instance != this) {
+			return;
+		}
 		PluginManager.Instance.OnAdsShowHandler += OnAdsShow;
 		PluginManager.Instance.OnAdsRemoveHandler += OnAdsRemoved;
 	}

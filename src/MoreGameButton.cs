@@ -91,7 +91,7 @@ public class MoreGameButton : MonoBehaviour,IMoreGameInterface {
 	/// <summary>
 	/// 默认是自动加载，如果设置AutoLoad为false，则需要调用这个方法
 	/// </summary>
-	void RequestButtonInfo () {
+	public void RequestButtonInfo () {
 		//只在Android和iOS平台下才运行
 		if (Application.platform != RuntimePlatform.IPhonePlayer && 
 			Application.platform != RuntimePlatform.Android)
@@ -122,7 +122,7 @@ public class MoreGameButton : MonoBehaviour,IMoreGameInterface {
 	void Update () {
         if (Input.touchCount == 0) { return; }
         if (Input.touchCount < 2) {
-            if (CheckMouseOnUGUI())
+            if (!_isDown && CheckMouseOnUGUI())
             {
                 return;
             }

@@ -239,7 +239,7 @@ public class PluginManager : MonoBehaviour
     }
     /// <summary>
     /// Tracks the fallback path: Crossing when an interstitial is shown in place of a reward ad,
-    /// Failed if that interstitial fails, and back to the first value after its reward is paid;
+    /// Failed if that interstitial fails, and back to the first value when that interstitial closes;
     /// Rewarding is never assigned in this class.
     /// </summary>
     private RequestRewardAdStatus _requestingRewardAdStatus = RequestRewardAdStatus.RequestRewardAdStatusNode;
@@ -343,9 +343,8 @@ public class PluginManager : MonoBehaviour
                 // Fallback reward: the interstitial closed while the status was Crossing, so it is
                 // paid as RewardCross with amount 1 and completion true.
                 OnAdsRewardHandler ("RewardCross", 1, true);
-
-                _requestingRewardAdStatus = RequestRewardAdStatus.RequestRewardAdStatusNode;
             }
+            _requestingRewardAdStatus = RequestRewardAdStatus.RequestRewardAdStatusNode;
         }
 
 
@@ -681,15 +680,18 @@ public class PluginManager : MonoBehaviour
     IEnumerator CheckIfBannerCanShow ()
     {
         if (IsAdRemovedByIAP) {
-            yield return null;
+            yield break;
         }
         // Polls every 1.5 seconds until the active scene's build index reaches showBannerSceneIdx;
         // with index 0 and threshold 1 it waits until a scene with index 1 or higher loads.
         while (UnityEngine.SceneManagement.SceneManager.GetActiveScene ().buildIndex < showBannerSceneIdx) {
             yield return new WaitForSeconds(1.5f);
         }
-        // Uses the same id that RemoveAllAds removes first.
-        adsPlugin.ShowAd(2720);
+        // Uses the same id that RemoveAllAds removes first; not shown if ad removal was bought
+        // while waiting.
+        if (!IsAdRemovedByIAP) {
+            adsPlugin.ShowAd(2720);
+        }
     }
 
     /// <summary>

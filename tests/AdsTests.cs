@@ -186,6 +186,8 @@ public class AdsTests : Bridge
 		Plugin.IsAdRemovedByIAP = true;
 		foreach (int adType in new[] { 2720, 2722, 2725, 2724 })
 			Assert.Contains("[AdsManager] removeAd(" + adType + ")", Output);
+		RunFor(2);
+		Assert.Empty(Ads.shown);
 
 		EngineLoop.Restart();
 		Assert.Equal(1, PlayerPrefs.GetInt("IsAdRemovedByIAP", 0));

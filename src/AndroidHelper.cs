@@ -33,8 +33,7 @@ public class AndroidHelper
 	public static AndroidJavaObject getObj() {
 		// No caching: each call creates a new AndroidJavaClass and reads currentActivity again.
 		var jcUnityPlayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject jcAdActivity = jcUnityPlayerClass.GetStatic<AndroidJavaObject>("currentActivity");
-		return jcAdActivity;
+		return jcUnityPlayerClass.GetStatic<AndroidJavaObject>("currentActivity");
 	}
 
 	/// <summary>
@@ -57,48 +56,48 @@ public class AndroidHelper
 		// Only the first successful call crosses to Java. If the static field reads back null, the
 		// cache stays null and the next call looks it up again.
 		if (_internalJavaObj == null) {
-			var jcInternalInstance = new AndroidJavaClass(_internalPkgName);
-			_internalJavaObj = jcInternalInstance.GetStatic<AndroidJavaObject>("instance");
+			var jcManagerClass = new AndroidJavaClass(_internalPkgName);
+			_internalJavaObj = jcManagerClass.GetStatic<AndroidJavaObject>("instance");
 		}
 		return _internalJavaObj;
 	}
 
 	public static AndroidJavaObject getAdsManagerAndroidObject() {
 		if (_adsManagerJavaObj == null) {
-			var jcInternalInstance = new AndroidJavaClass(_adsManagerPkgName);
-			_adsManagerJavaObj = jcInternalInstance.GetStatic<AndroidJavaObject>("instance");
+			var jcManagerClass = new AndroidJavaClass(_adsManagerPkgName);
+			_adsManagerJavaObj = jcManagerClass.GetStatic<AndroidJavaObject>("instance");
 		}
 		return _adsManagerJavaObj;
 	}
 
 	public static AndroidJavaObject getAnalyticsManagerAndroidObject() {
 		if (_analyticsManagerJavaObj == null) {
-			var jcInternalInstance = new AndroidJavaClass(_analyticsManagerPkgName);
-			_analyticsManagerJavaObj = jcInternalInstance.GetStatic<AndroidJavaObject>("instance");
+			var jcManagerClass = new AndroidJavaClass(_analyticsManagerPkgName);
+			_analyticsManagerJavaObj = jcManagerClass.GetStatic<AndroidJavaObject>("instance");
 		}
 		return _analyticsManagerJavaObj;
 	}
 
 	public static AndroidJavaObject getPermissionManagerAndroidObject() {
 		if (_permissonManagerJavaObj == null) {
-			var jcInternalInstance = new AndroidJavaClass(_permissionMangerPkgName);
-			_permissonManagerJavaObj = jcInternalInstance.GetStatic<AndroidJavaObject>("instance");
+			var jcManagerClass = new AndroidJavaClass(_permissionMangerPkgName);
+			_permissonManagerJavaObj = jcManagerClass.GetStatic<AndroidJavaObject>("instance");
 		}
 		return _permissonManagerJavaObj;
 	}
 
 	public static AndroidJavaObject getMoregamesManagerAndroidObject() {
 		if (_moregameManagerJavaObj == null) {
-			var jcInternalInstance = new AndroidJavaClass(_moregamesManagerPkgName);
-			_moregameManagerJavaObj = jcInternalInstance.GetStatic<AndroidJavaObject>("instance");
+			var jcManagerClass = new AndroidJavaClass(_moregamesManagerPkgName);
+			_moregameManagerJavaObj = jcManagerClass.GetStatic<AndroidJavaObject>("instance");
 		}
 		return _moregameManagerJavaObj;
 	}
 
 	public static AndroidJavaObject getIapManagerAndroidObject() {
 		if (_iapManagerJavaObj == null) {
-			var jcInternalInstance = new AndroidJavaClass(_iapMangerPkgName);
-			_iapManagerJavaObj = jcInternalInstance.GetStatic<AndroidJavaObject>("instance");
+			var jcManagerClass = new AndroidJavaClass(_iapMangerPkgName);
+			_iapManagerJavaObj = jcManagerClass.GetStatic<AndroidJavaObject>("instance");
 		}
 		return _iapManagerJavaObj;
 	}

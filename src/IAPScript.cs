@@ -18,8 +18,8 @@ public class IAPScript
 		
 	public void PurchaseById(string productId, SkuType skuType) {
 		if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android) {
-			// A SkuType value of 0 maps to Managed, and every other value maps to Unmanaged.
-			string type = (int)skuType == 0 ? "Managed" : "Unmanaged";
+			// Managed maps to "Managed", and every other value maps to "Unmanaged".
+			string type = skuType == SkuType.Managed ? "Managed" : "Unmanaged";
 			PelriLorIapAdapter.getInstance().purchase(productId, type);
 		}
 	}

@@ -208,7 +208,7 @@ public class MoreGameButton : MonoBehaviour,IMoreGameInterface {
 				_boxCollider2D.enabled = true;
 				Rect spriteRect = _spriteRenderer.sprite.textureRect;
 				transform.localScale = new Vector3 (buttonSizeNotInHome.x / spriteRect.width, buttonSizeNotInHome.y / spriteRect.height, 1);
-				_boxCollider2D.size = new Vector2 ((float)spriteRect.width / 100, (float)spriteRect.height / 100);
+				_boxCollider2D.size = new Vector2 (spriteRect.width / 100, spriteRect.height / 100);
 				Debug.Log("box collider size(" + _boxCollider2D.size.x + ", "+_boxCollider2D.size.y+")");
 			}));
 
@@ -228,7 +228,7 @@ public class MoreGameButton : MonoBehaviour,IMoreGameInterface {
 				_boxCollider2D.enabled = true;
 				Rect spriteRect = _spriteRenderer.sprite.textureRect;
 				transform.localScale = new Vector3 (buttonSizeInHome.x / spriteRect.width, buttonSizeInHome.y / spriteRect.height, 1);
-				_boxCollider2D.size = new Vector2 ((float)spriteRect.width / 100, (float)spriteRect.height / 100);
+				_boxCollider2D.size = new Vector2 (spriteRect.width / 100, spriteRect.height / 100);
 			}));
 
 			StartCoroutine (LoadTextureForSpriteRender (appIconPath, _childIconObj.GetComponent<SpriteRenderer> (),
@@ -264,7 +264,7 @@ public class MoreGameButton : MonoBehaviour,IMoreGameInterface {
                 StartCoroutine (LoadTextureForSpriteRender (buttonImagePath, _spriteRenderer, () => {
 					Rect spriteRect = _spriteRenderer.sprite.textureRect;
 					transform.localScale = new Vector3 (buttonSizeInHome.x / spriteRect.width, buttonSizeInHome.y / spriteRect.height, 1);
-					_boxCollider2D.size = new Vector2 ((float)spriteRect.width / 100, (float) spriteRect.height / 100);
+					_boxCollider2D.size = new Vector2 (spriteRect.width / 100, spriteRect.height / 100);
 					Debug.Log("buttonImagePath:"+spriteRect.width+"," + spriteRect.height+", Scale:"+transform.localScale.x);
 				}));
 			}

@@ -483,7 +483,7 @@ public class PluginManager : MonoBehaviour
         JSONArray product_ids = JSON.Parse (message).AsObject ["product_ids"].AsArray;
         string[] products = new string[product_ids.Count];
         for (int i = 0; i < product_ids.Count; i++) {
-            products [i] = (string)product_ids [i];
+            products [i] = product_ids [i];
         }
         if (OnRestoreQuerySuccessEvent != null) {
             OnRestoreQuerySuccessEvent (products);

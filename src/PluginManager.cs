@@ -690,7 +690,7 @@ public class PluginManager : MonoBehaviour
         // Uses the same id that RemoveAllAds removes first; not shown if ad removal was bought
         // while waiting.
         if (!IsAdRemovedByIAP) {
-            adsPlugin.ShowAd(2720);
+            adsPlugin.ShowAd((int)AdType.AdTypeBannerAds);
         }
     }
 
@@ -700,8 +700,8 @@ public class PluginManager : MonoBehaviour
     /// </summary>
     public void RemoveAllAds ()
     {
-        adsPlugin.RemoveAd (2720);
-        adsPlugin.RemoveAd (2722);
+        adsPlugin.RemoveAd ((int)AdType.AdTypeBannerAds);
+        adsPlugin.RemoveAd ((int)AdType.AdTypeInterstitialAds);
         adsPlugin.RemoveAd (2725);
         adsPlugin.RemoveAd (2724);
     }

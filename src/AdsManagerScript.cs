@@ -43,8 +43,7 @@ public class AdsManagerScript
 		MonoBehaviour adsManager = GlobalManager.Instance.adsManager.GetComponent<MonoBehaviour>();
 		object[] parameters = new object[] {};
 		System.Reflection.MethodInfo methodInfo = adsManager.GetType().GetMethod("ShowInterstitialWithLoading");
-		var result = methodInfo.Invoke(adsManager, parameters);
-		return (bool)result;
+		return (bool)methodInfo.Invoke(adsManager, parameters);
 	}
 
 	/*
@@ -63,8 +62,7 @@ public class AdsManagerScript
 		// The looked-up name is ShowAds, not ShowAd. The single int in parameters must match its
 		// one int parameter for Invoke to succeed.
 		System.Reflection.MethodInfo methodInfo = adsManager.GetType().GetMethod("ShowAds");
-		var result = methodInfo.Invoke(adsManager, parameters);
-		return (bool)result;
+		return (bool)methodInfo.Invoke(adsManager, parameters);
 	}
 
 	/*

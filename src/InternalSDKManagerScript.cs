@@ -27,7 +27,7 @@ public class InternalSDKManagerScript
 	public bool checkNetworkAvailable()
 	{
 		if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android) {
-			return PelriLorInternalAdapter.getInstance().checkNetworkAvailable();;
+			return PelriLorInternalAdapter.getInstance().checkNetworkAvailable();
 		}
 		// Off device the network is reported as unavailable.
 		return false;

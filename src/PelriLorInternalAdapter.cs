@@ -76,8 +76,7 @@ public class PelriLorInternalAdapter
 	}
 
 	public string getSdcardPath() {
-		string sdCardPath = AndroidHelper.getInternalAndroidObject().Call<string>(_methodGetSdPath);
-		return sdCardPath;
+		return AndroidHelper.getInternalAndroidObject().Call<string>(_methodGetSdPath);
 	}
 
 	public string saveImageToAlbum(string dir, byte[] data) 

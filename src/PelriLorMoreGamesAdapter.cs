@@ -1,7 +1,8 @@
 /*
  * Adapter for the native more-games manager. Every call goes through
  * AndroidHelper.getMoregamesManagerAndroidObject, which looks the manager up as the other getters
- * do. Most methods return native strings unchanged. getIconsPath also splits a comma-separated string into a list.
+ * do. Most methods return native strings unchanged. getIconsPath also splits a comma-separated
+ * string into a list.
  */
 using System;
 using System.Collections.Generic;
